@@ -1,0 +1,87 @@
+using UnityEngine;
+
+public class taskPointTrigger : MonoBehaviour {
+
+    public enum pointType
+    {
+        enter,
+        exit,
+        stop,
+    }
+    /// <summary>
+    /// new pointType() is enter, the enum's first value.
+    /// </summary>
+    public pointType taskPoint = new pointType();
+    public GameObject passenger;
+    public GameObject walkPoint;
+    public GameObject pickCam;
+    public GameObject dropCam;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+ 
+
+
+    /// <summary>
+    /// Only objects tagged playCar count. Any point entered becomes currentTaskPoint, which
+    /// passengerIn and passengerOut later hide. A stop point completes at once and freezes the
+    /// vehicle.
+    /// </summary>
+    void OnTriggerEnter(Collider col){
+
+    	if(col.CompareTag("playCar")){
+        singletonShare.share1.currentTaskPoint = this.gameObject;
+    	if(taskPoint == pointType.stop){
+            singletonShare.share1.currentVehicle.GetComponent<Rigidbody>().isKinematic = true;
+        	GameManager.Instance.TaskComplete();
+            gameObject.GetComponent<bl_MiniMapItem>().HideItem();
+        	gameObject.SetActive(false);
+    	}
+      
+    	}
+
+    }
+
+    /// <summary>
+    /// Runs on every physics step inside the point. timerOut fills until timerComplete is set, then
+    /// passengerIn or passengerOut runs each step until it finishes. Enter points are ignored while
+    /// a passenger is aboard.
+    /// </summary>
+    void OnTriggerStay(Collider col){
+    	if(col.CompareTag("playCar")){
+
+    	if(taskPoint == pointType.enter && !singletonShare.share1.passengerOnBoard){
+            
+              if(singletonShare.share1.timerComplete){  
+                singletonShare.share1.passengerIn(passenger,pickCam);
+              }else{
+                singletonShare.share1.timerOut();
+              }  
+    	}else if(taskPoint == pointType.exit){
+            if(singletonShare.share1.timerComplete){    
+        	singletonShare.share1.passengerOut(walkPoint,passenger,dropCam);
+            }else{
+                singletonShare.share1.timerOut();
+            }
+    	}
+    }
+  }
+
+  void OnTriggerExit(Collider col){
+
+    if(col.CompareTag("playCar")){
+    	// Leaving resets the wait count, so a partial wait is lost.
+    	singletonShare.share1.timerOutCount = 0;
+    	singletonShare.share1.timerObject.SetActive(false);
+            if(singletonShare.share1.carCam.activeSelf && GameManager.Instance.CurrentLevel != 9){
+                singletonShare.share1.currentVehicle.GetComponent<RCC_CarControllerV3>().canControl = true;
+            }
+    }
+
+  }
+
+
+}
