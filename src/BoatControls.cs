@@ -78,6 +78,7 @@ public class BoatControls : MonoBehaviour
         {
             CanControl = false; RB.isKinematic = true;
         }
+        ToggleControls(BoatControl, CanControl);
     }
 
     void ToggleControls(CanvasGroup group, bool state)
@@ -98,5 +99,6 @@ public class BoatControls : MonoBehaviour
     public void BoatDestory()
     {
         CanControl = false;
+        ToggleControls(BoatControl, CanControl);
     }
 }
