@@ -1,3 +1,4 @@
+using System;
 using BelvaLia.Weapons;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,6 +55,19 @@ public static class Level
         dropOff.walkPoint = Make("WalkPoint", new Vector3(10, 0, 80));
         dropOff.dropCam = Make("DropCamera", active: false);
         return share;
+    }
+
+    /// <summary>
+    /// The vehicle stays in the point for at most that many frames, or until the point is hidden.
+    /// </summary>
+    public static void Stay(GameObject vehicle, GameObject point, int frames, Action eachFrame = null)
+    {
+        for (int i = 0; i < frames && point.activeSelf; i++)
+        {
+            Engine.Touch("OnTriggerStay", vehicle, point);
+            Engine.Frame();
+            eachFrame?.Invoke();
+        }
     }
 
     public static GameManager AddGameManager(int level, int tasks)

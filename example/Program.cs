@@ -14,16 +14,15 @@ for (int p = 0; p < share.finishPoints.Length; p++)
     car.transform.position = point.transform.position;
     Console.WriteLine($"Car enters {point.name}");
     Engine.Touch("OnTriggerEnter", car, point);
-    for (int frame = 0; point.activeSelf && frame < 1000; frame++)
+    bool walking = false;
+    Level.Stay(car, point, 1000, () =>
     {
-        bool walking = cam.activeSelf;
-        Engine.Touch("OnTriggerStay", car, point);
-        Engine.Frame();
         if (share.timerObject.activeSelf && share.timerOutCount % 100 == 0)
             Console.WriteLine($"  wait bar {share.passengerTimer.fillAmount:0.00}");
         if (cam.activeSelf && !walking)
             Console.WriteLine($"  {cam.name} on while the passenger {(share.passengerOnBoard ? "gets out" : "boards")}");
-    }
+        walking = cam.activeSelf;
+    });
     if (!point.activeSelf)
         Console.WriteLine($"  task complete: passenger {(share.passengerOnBoard ? "aboard" : "out")}, {point.name} hidden");
     if (p + 1 < share.finishPoints.Length && share.finishPoints[p + 1].activeSelf)

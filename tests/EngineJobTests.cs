@@ -15,7 +15,7 @@ public class EngineJobTests
         Engine.NewScene();
     }
 
-    static GameObject Tagged(string tag)
+    internal static GameObject Tagged(string tag)
     {
         var obj = new GameObject(tag) { tag = tag };
         obj.AddComponent<Collider>();
