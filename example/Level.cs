@@ -58,6 +58,15 @@ public static class Level
     }
 
     /// <summary>
+    /// The vehicle drives onto the point and enters its trigger.
+    /// </summary>
+    public static void Enter(GameObject vehicle, GameObject point)
+    {
+        vehicle.transform.position = point.transform.position;
+        Engine.Touch("OnTriggerEnter", vehicle, point);
+    }
+
+    /// <summary>
     /// The vehicle stays in the point for at most that many frames, or until the point is hidden.
     /// </summary>
     public static void Stay(GameObject vehicle, GameObject point, int frames, Action eachFrame = null)

@@ -11,9 +11,8 @@ for (int p = 0; p < share.finishPoints.Length; p++)
     var point = share.finishPoints[p];
     var trigger = point.GetComponent<taskPointTrigger>();
     var cam = trigger.pickCam ?? trigger.dropCam;
-    car.transform.position = point.transform.position;
     Console.WriteLine($"Car enters {point.name}");
-    Engine.Touch("OnTriggerEnter", car, point);
+    Level.Enter(car, point);
     bool walking = false;
     Level.Stay(car, point, 1000, () =>
     {

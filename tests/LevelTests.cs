@@ -15,10 +15,8 @@ public class LevelTests
 
     static GameObject Enter(singletonShare share, int point)
     {
-        var entered = share.finishPoints[point];
-        share.currentVehicle.transform.position = entered.transform.position;
-        Engine.Touch("OnTriggerEnter", share.currentVehicle, entered);
-        return entered;
+        Level.Enter(share.currentVehicle, share.finishPoints[point]);
+        return share.finishPoints[point];
     }
 
     [Fact]
