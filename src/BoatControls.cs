@@ -99,6 +99,7 @@ public class BoatControls : MonoBehaviour
     public void BoatDestory()
     {
         CanControl = false;
+        h = v = 0;
         ToggleControls(BoatControl, CanControl);
     }
 }

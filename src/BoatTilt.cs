@@ -21,6 +21,6 @@ public class BoatTilt : MonoBehaviour
         Quaternion destRot = Quaternion.Euler(0, 0, TiltDegree);
         // SmoothTime is the Lerp fraction, clamped to 0..1; at 1 the roll snaps straight to
         // TiltDegree.
-        m_Transform.localRotation = Quaternion.Lerp(Quaternion.Euler(new Vector3(m_Transform.rotation.x, m_Transform.rotation.y, m_Transform.rotation.z)), destRot, SmoothTime);
+        m_Transform.localRotation = Quaternion.Lerp(m_Transform.localRotation, destRot, SmoothTime);
     }
 }

@@ -249,6 +249,7 @@ public class singletonShare : MonoBehaviour {
                Passenger.GetComponent<Animation>().Play("idle");
             }
         passengerOnBoard = false;
+        animationPlay = false;
         currentTaskPoint.SetActive(false); 
         currentTaskPoint.GetComponent<bl_MiniMapItem>().HideItem();  
         if(carCam.activeSelf && GameManager.Instance.CurrentLevel!=9){

@@ -48,8 +48,8 @@ public class EngineJobTests
         var tilt = new GameObject("Hull").AddComponent<BoatTilt>();
         tilt.TiltDegree = 20;
         tilt.SmoothTime = 0.5f;
-        Engine.Frame();
-        Assert.Equal(10, Roll(tilt.transform), 2);
+        Engine.Frames(2);
+        Assert.Equal(15, Roll(tilt.transform), 2);
 
         float maxPitch = 0, maxRoll = 0;
         for (int i = 0; i < 200; i++)
@@ -166,9 +166,12 @@ public class EngineJobTests
         Assert.False(controls.BoatControl.interactable || controls.BoatControl.blocksRaycasts);
 
         controls.ToggleBoat();
+        Engine.Frame();
         Assert.Equal(1, controls.BoatControl.alpha);
         controls.BoatDestory();
+        velocity = body.velocity;
         Engine.Frame();
+        Assert.Equal(velocity, body.velocity);
         Assert.False(controls.CanControl || controls.WaterFoam.emit);
         Assert.Equal(0, controls.BoatControl.alpha);
         CrossPlatformInputManager.SetAxis("BoatMove", 0);

@@ -84,7 +84,7 @@ public class LevelTests
         Assert.False(share.boatPassenger.activeSelf || share.carCam.activeSelf);
 
         Level.Stay(boat, point, 500);
-        Assert.False(point.activeSelf || trigger.dropCam.activeSelf || share.passengerOnBoard);
+        Assert.False(point.activeSelf || trigger.dropCam.activeSelf || share.passengerOnBoard || share.animationPlay);
         Assert.InRange((trigger.passenger.transform.position - trigger.walkPoint.transform.position).sqrMagnitude, 0, 2);
         Assert.True(share.carCam.activeSelf && GameManager.Instance.LevelCompletePanel.activeSelf);
     }
@@ -141,6 +141,8 @@ public class LevelTests
         Assert.Equal(50, damage.HP);
         Assert.Equal(0.5f, reported);
         Assert.Equal(0.5f, share.vehicleDamage.fillAmount);
+        damage.ApplyDamage(25);
+        Assert.Equal(0.25f, share.vehicleDamage.fillAmount);
         Assert.False(GameManager.Instance.LevelFailedPanels[0].activeSelf);
 
         Engine.Touch("OnTriggerEnter", car, EngineJobTests.Tagged("Ground"));

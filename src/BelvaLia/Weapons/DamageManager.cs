@@ -26,10 +26,11 @@ namespace BelvaLia.Weapons
 			if (HitSound.Length > 0)
 				AudioSource.PlayClipAtPoint(HitSound[Random.Range(0, HitSound.Length)], transform.position);
 		
+			float before = GetHPPercentValue();
 			// Negative damage heals, but never past the starting HP.
 			HP = Mathf.Clamp (HP - damage, 0, _fullHP);
-			// Reports the fraction of HP lost: 75 of 100 HP sends 0.25.
-			singletonShare.share1.applyDamage(1-GetHPPercentValue());
+			// Reports the fraction of HP this hit took: 100 to 75 of 100 HP sends 0.25.
+			singletonShare.share1.applyDamage(before-GetHPPercentValue());
 			if(OnHPChanged != null)
 				OnHPChanged(GetHPPercentValue());
 			if (HP == 0)
