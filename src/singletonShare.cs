@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shared level state: the active vehicle and camera, passenger pick-up and drop-off, the wait
-/// timer, the damage bar and the ordered finish points. Other scripts reach it through share1,
+/// timer, the damage bar and the ordered finish points. Other scripts reach it through Instance,
 /// which is set only in Start.
 /// </summary>
 public class singletonShare : MonoBehaviour {
 
-    public static singletonShare share1;
+    public static singletonShare Instance;
     public GameObject[] Vehicles;
     public GameObject[] vehiclesControls;
     public int[] vehicleIndexesArray;
@@ -49,7 +49,7 @@ public class singletonShare : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        share1 = this;
+        Instance = this;
         levelSettings(GameManager.Instance.CurrentLevel);
 
         // FindGameObjectsWithTag sees only active objects, so finish points must be active when

@@ -33,9 +33,9 @@ public class taskPointTrigger : MonoBehaviour {
     void OnTriggerEnter(Collider col){
 
     	if(col.CompareTag("playCar")){
-        singletonShare.share1.currentTaskPoint = this.gameObject;
+        singletonShare.Instance.currentTaskPoint = this.gameObject;
     	if(taskPoint == pointType.stop){
-            singletonShare.share1.currentVehicle.GetComponent<Rigidbody>().isKinematic = true;
+            singletonShare.Instance.currentVehicle.GetComponent<Rigidbody>().isKinematic = true;
         	GameManager.Instance.TaskComplete();
             gameObject.GetComponent<bl_MiniMapItem>().HideItem();
         	gameObject.SetActive(false);
@@ -53,18 +53,18 @@ public class taskPointTrigger : MonoBehaviour {
     void OnTriggerStay(Collider col){
     	if(col.CompareTag("playCar")){
 
-    	if(taskPoint == pointType.enter && !singletonShare.share1.passengerOnBoard){
+    	if(taskPoint == pointType.enter && !singletonShare.Instance.passengerOnBoard){
             
-              if(singletonShare.share1.timerComplete){  
-                singletonShare.share1.passengerIn(passenger,pickCam);
+              if(singletonShare.Instance.timerComplete){  
+                singletonShare.Instance.passengerIn(passenger,pickCam);
               }else{
-                singletonShare.share1.timerOut();
+                singletonShare.Instance.timerOut();
               }  
     	}else if(taskPoint == pointType.exit){
-            if(singletonShare.share1.timerComplete){    
-        	singletonShare.share1.passengerOut(walkPoint,passenger,dropCam);
+            if(singletonShare.Instance.timerComplete){    
+        	singletonShare.Instance.passengerOut(walkPoint,passenger,dropCam);
             }else{
-                singletonShare.share1.timerOut();
+                singletonShare.Instance.timerOut();
             }
     	}
     }
@@ -74,10 +74,10 @@ public class taskPointTrigger : MonoBehaviour {
 
     if(col.CompareTag("playCar")){
     	// Leaving resets the wait count, so a partial wait is lost.
-    	singletonShare.share1.timerOutCount = 0;
-    	singletonShare.share1.timerObject.SetActive(false);
-            if(singletonShare.share1.carCam.activeSelf && GameManager.Instance.CurrentLevel != 9){
-                singletonShare.share1.currentVehicle.GetComponent<RCC_CarControllerV3>().canControl = true;
+    	singletonShare.Instance.timerOutCount = 0;
+    	singletonShare.Instance.timerObject.SetActive(false);
+            if(singletonShare.Instance.carCam.activeSelf && GameManager.Instance.CurrentLevel != 9){
+                singletonShare.Instance.currentVehicle.GetComponent<RCC_CarControllerV3>().canControl = true;
             }
     }
 

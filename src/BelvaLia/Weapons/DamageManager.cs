@@ -30,7 +30,7 @@ namespace BelvaLia.Weapons
 			// Negative damage heals, but never past the starting HP.
 			HP = Mathf.Clamp (HP - damage, 0, _fullHP);
 			// Reports the fraction of HP this hit took: 100 to 75 of 100 HP sends 0.25.
-			singletonShare.share1.applyDamage(before-GetHPPercentValue());
+			singletonShare.Instance.applyDamage(before-GetHPPercentValue());
 			if(OnHPChanged != null)
 				OnHPChanged(GetHPPercentValue());
 			if (HP == 0)
