@@ -59,7 +59,7 @@ public class singletonShare : MonoBehaviour {
 	}
     public void levelSettings(int levelNo){
         // Levels outside 1 to 9 keep the Inspector's vehicleIndexesArray and turn on no camera.
-        switch((int)levelNo){
+        switch(levelNo){
 
             case 1://car
 

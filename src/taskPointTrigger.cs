@@ -8,10 +8,7 @@ public class taskPointTrigger : MonoBehaviour {
         exit,
         stop,
     }
-    /// <summary>
-    /// new pointType() is enter, the enum's first value.
-    /// </summary>
-    public pointType taskPoint = new pointType();
+    public pointType taskPoint = pointType.enter;
     public GameObject passenger;
     public GameObject walkPoint;
     public GameObject pickCam;

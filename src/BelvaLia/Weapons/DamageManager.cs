@@ -15,7 +15,7 @@ namespace BelvaLia.Weapons
 
 		public float GetHPPercentValue()
 		{
-			return (float)HP/(float)_fullHP;
+			return (float)HP/_fullHP;
 		}
 
 		public void ApplyDamage(int damage)
