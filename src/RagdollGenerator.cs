@@ -22,9 +22,8 @@ public class RagdollGenerator : MonoBehaviour
     /// </summary>
     public void GenerateRagdoll()
     {
-        GameObject newPlat;
-        newPlat = (GameObject)Instantiate(ragDoll, transform.position, transform.rotation);
-        Transform[] ragDollTransform = newPlat.GetComponentsInChildren<Transform>();
+        GameObject newRagdoll = Instantiate(ragDoll, transform.position, transform.rotation);
+        Transform[] ragDollTransform = newRagdoll.GetComponentsInChildren<Transform>();
         Transform[] characterTransform = transform.GetComponentsInChildren<Transform>();
 
         for (int i = 0; i < ragDollTransform.Length; i++)
